@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace CALROZA
+{
+    public partial class App : Application
+    {
+    }
+}
