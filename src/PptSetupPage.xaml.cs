@@ -49,9 +49,8 @@ namespace CALROZA.Pages
         private int currentStep = 1;
         /// <summary>
         /// Values outside 0 to 5 are dropped with no change. The level is sent to the device before
-        /// the redraw. StepSlider.Value is assigned last; if that changes the slider,
-        /// StepSlider_ValueChanged runs, clamps to 1 to 5 and sends again. A 0 is coerced to the
-        /// slider minimum of 1.
+        /// the redraw. StepSlider.Value is assigned last with StepSlider_ValueChanged unhooked, so
+        /// nothing is sent again; a 0 shows as the slider minimum of 1.
         /// </summary>
         public void setSpeakerVolume(int volume)
         {
@@ -60,7 +59,10 @@ namespace CALROZA.Pages
             UpdateDialSpkToDevice(currentStep);
             DrawSteps();
             UpdateDial();
+            // 避免Slider把0強制成1後送回設備
+            StepSlider.ValueChanged -= StepSlider_ValueChanged;
             StepSlider.Value = currentStep;
+            StepSlider.ValueChanged += StepSlider_ValueChanged;
         }
       
         /// <summary>
@@ -70,8 +72,8 @@ namespace CALROZA.Pages
         private int MaxStepsMic = 15; // 15個刻度
         private int currentStepMic = 1;
         /// <summary>
-        /// Same order as setSpeakerVolume over 0 to 15: store, send, redraw, then move the slider.
-        /// The slider's ValueChanged handler clamps to 1 to 15 and may send the level once more.
+        /// Same order as setSpeakerVolume over 0 to 15: store, send, redraw, then move the slider
+        /// with its ValueChanged handler unhooked, so a 0 is not sent back as 1.
         /// </summary>
         public void setMicVolume(int volume)
         {
@@ -80,7 +82,9 @@ namespace CALROZA.Pages
             UpdateDialMicToDevice(currentStepMic);
             DrawStepsMic();
             UpdateDialMic();
+            StepSliderMic.ValueChanged -= StepSliderMic_ValueChanged;
             StepSliderMic.Value = currentStepMic;
+            StepSliderMic.ValueChanged += StepSliderMic_ValueChanged;
         }
         /// <summary>
         /// Writes the name and one line of IDs; for example, Vid 1, Pid 2 and Version 3 give "VID :
@@ -140,10 +144,11 @@ namespace CALROZA.Pages
             int filledSteps = currentStep - 1; // 已填充的刻度數量
             for (int i = 0; i < MaxSteps; i++)
             {
-                // Screen y points down, so angles run clockwise from 0 at the right. With 5 steps,
-                // i times 67.5 gives 0, 67.5, 135, 202.5 and 270, which ends straight above the
-                // centre.
-                double angle = ((i * 270.0) / (MaxSteps - 1)) * Math.PI / 180; // 270度範圍
+                // Screen y points down, so angles run clockwise from 0 at the right. The click
+                // handler counts steps of 270 / MaxSteps from -135 at the upper left, so the dots
+                // start one step past it: with 5 steps, -81, -13.5, 54, 121.5 and 189, each inside
+                // the step that gives its level.
+                double angle = ((i * 270.0) / (MaxSteps - 1) + 270.0 / MaxSteps - 135) * Math.PI / 180; // 270度範圍
                 double left = Center + Radius * Math.Cos(angle) - 5;
                 double top = Center + Radius * Math.Sin(angle) - 5;
 
@@ -324,12 +329,16 @@ namespace CALROZA.Pages
             System.Windows.Point clickPoint = e.GetPosition(DialCanvasMic);
             double dx = clickPoint.X - Center;
             double angle = Math.Atan2(clickPoint.Y - Center, dx) * 180 / Math.PI;
-            if (angle < -135) angle += 360; // 不知道為什麼奇怪的刻度位置 只好強制修正
-            angle += 135; // 135~360~495 and 0~270 這段“只能是一個座標系”來計算
-            // 270 / 14 gives about 19.29 degrees per step. A click straight above the centre is 45
-            // after the shift, and 45 / 19.29 = 2.3, so step 2.
+            // Angles below 90, from the left over the top down to the bottom, wrap by 360. Taking
+            // 135 away then puts the first dot, at the lower left, at 0 and the last, at the lower
+            // right, at 270, with the gap at the bottom split between both ends.
+            if (angle < 90) angle += 360; // 不知道為什麼奇怪的刻度位置 只好強制修正
+            angle -= 135; // 135~360~495 and 0~270 這段“只能是一個座標系”來計算
+            // 270 / 14 gives about 19.29 degrees per step, and rounding picks the nearest dot. A
+            // click straight above the centre is 135 after the shift, and 135 / 19.29 = 7, the dot
+            // at the top.
             double stepAngle = 270.0 / (MaxStepsMic - 1); // 計算每個刻度的角度
-            int newStep = (int)(angle / stepAngle); // 計算新的刻度位置
+            int newStep = (int)Math.Round(angle / stepAngle); // 計算新的刻度位置
             // A click yields 0 to 14, while the slider path keeps 1 to 15, so a level of 0 comes
             // only from here or from setMicVolume.
             newStep = Math.Max(0, Math.Min(MaxStepsMic - 1, newStep)); // 確保0-14範圍內
