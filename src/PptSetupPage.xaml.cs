@@ -54,7 +54,7 @@ namespace CALROZA.Pages
         /// </summary>
         public void setSpeakerVolume(int volume)
         {
-            if (volume < 0 || volume > 5) return;
+            if (volume < 0 || volume > MaxSteps) return;
             currentStep = volume;
             UpdateDialSpkToDevice(currentStep);
             DrawSteps();
@@ -77,7 +77,7 @@ namespace CALROZA.Pages
         /// </summary>
         public void setMicVolume(int volume)
         {
-            if (volume < 0 || volume > 15) return;
+            if (volume < 0 || volume > MaxStepsMic) return;
             currentStepMic = volume;
             UpdateDialMicToDevice(currentStepMic);
             DrawStepsMic();
@@ -234,7 +234,7 @@ namespace CALROZA.Pages
             MaxSteps = 5;
             // The cast truncates, though snapping to ticks already keeps the slider on whole
             // values.
-            currentStep = Math.Max(1, Math.Min(5, (int)e.NewValue)); // 保持範圍1-5
+            currentStep = Math.Max(1, Math.Min(MaxSteps, (int)e.NewValue)); // 保持範圍1-5
             UpdateDialSpkToDevice(currentStep); // 發送到設備
             DrawSteps(); // 重新繪製步進刻度
             UpdateDial();// 更新UI
@@ -314,7 +314,7 @@ namespace CALROZA.Pages
                 StepCountLabelMic.Text = MaxStepsMic.ToString();
             }
             // Clamps to the slider range of 1 to 15 before anything is sent.
-            currentStepMic = Math.Max(1, Math.Min(15, (int)e.NewValue)); // 保持範圍1-15
+            currentStepMic = Math.Max(1, Math.Min(MaxStepsMic, (int)e.NewValue)); // 保持範圍1-15
             UpdateDialMicToDevice(currentStepMic); // 發送到設備
             DrawStepsMic(); // 重新繪製步進刻度
             UpdateDialMic();// 更新UI
