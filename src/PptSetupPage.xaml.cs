@@ -203,10 +203,9 @@ namespace CALROZA.Pages
         private void DialCanvas_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             System.Windows.Point clickPoint = e.GetPosition(DialCanvas);
-            double dx = clickPoint.X - Center;
             // Atan2 returns -180 to 180 degrees with y pointing down, so 0 is right of the centre,
             // 90 is below it and -90 is above it.
-            double angle = Math.Atan2(clickPoint.Y - Center, dx) * 180 / Math.PI;
+            double angle = Math.Atan2(clickPoint.Y - Center, clickPoint.X - Center) * 180 / Math.PI;
             // Angles below -135 wrap to 180 to 225. Adding 135 then maps the whole circle onto 0
             // to 360, starting at the upper left where the raw angle is -135.
             if (angle < -135) angle += 360; // 不知道為什麼奇怪的刻度位置 只好強制修正
@@ -327,8 +326,7 @@ namespace CALROZA.Pages
         private void DialCanvasMic_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             System.Windows.Point clickPoint = e.GetPosition(DialCanvasMic);
-            double dx = clickPoint.X - Center;
-            double angle = Math.Atan2(clickPoint.Y - Center, dx) * 180 / Math.PI;
+            double angle = Math.Atan2(clickPoint.Y - Center, clickPoint.X - Center) * 180 / Math.PI;
             // Angles below 90, from the left over the top down to the bottom, wrap by 360. Taking
             // 135 away then puts the first dot, at the lower left, at 0 and the last, at the lower
             // right, at 270, with the gap at the bottom split between both ends.
