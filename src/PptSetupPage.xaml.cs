@@ -99,7 +99,7 @@ namespace CALROZA.Pages
         #region 計時器開啟讀取
         /// <summary>
         /// Alternates the two reads so only one request goes out per tick. isToggle starts false,
-        /// so the first tick reads the speaker volume and the next reads the mic volume, which puts
+        /// so the first tick reads the mic volume and the next reads the speaker volume, which puts
         /// 20 seconds between reads of the same volume. With no MainWindow nothing is read and the
         /// flag does not flip.
         /// </summary>
